@@ -84,11 +84,9 @@ namespace Minum
          LineCount = Nb.InvisibleNombreAnalyse(fi_Nombre);
          for(int index=0; index<LineCount; index++)
          {
-            // Values are added as LngPer, ComptPer, index into columns named "N° Per", "Lng Per",
-            // "Nb Per", so the headers and the values do not line up.
-            DGV_Analyse.Rows.Add(Nb.LngPer[index]
-                                 ,Nb.ComptPer[index]
-                                 ,index);
+            DGV_Analyse.Rows.Add(index
+                                 ,Nb.LngPer[index]
+                                 ,Nb.ComptPer[index]);
          }
       }
 

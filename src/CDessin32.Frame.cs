@@ -29,8 +29,8 @@ namespace Minum
 
 		public void GetResolution()
 		{
-			DEVMODE1 dv;
-			dv = default(DEVMODE1);
+			DEVMODE dv;
+			dv = default(DEVMODE);
 			int i = 0;
 			// Indexes from 0 up until the call returns 0; the final i is the count of modes
 			// listed.
@@ -47,12 +47,10 @@ namespace Minum
 		public void ChangeResolution(int iWidth, int iHeight)
 		{
 			System.Windows.Forms.Screen Screen1 = System.Windows.Forms.Screen.PrimaryScreen;
-			// Each field takes the opposite screen dimension, so FixHeight holds the width and
-			// FixWidth the height.
-			FixHeight = Screen1.Bounds.Width;
-			FixWidth = Screen1.Bounds.Height;
-			DEVMODE1 dv;
-			dv = default(DEVMODE1);
+			FixHeight = Screen1.Bounds.Height;
+			FixWidth = Screen1.Bounds.Width;
+			DEVMODE dv;
+			dv = default(DEVMODE);
 			dv.dmDeviceName = new string(new char[32]);
 			dv.dmFormName = new string(new char[32]);
 			// dmSize must hold the marshalled structure size before the first call, or the system

@@ -42,7 +42,7 @@ namespace Minum
                 {
                     lb_carre = true;
                     Nb.InvisibleAnalyse(fi_Nombre, li); // pour 60 = 2x2x3x5 mettre 12 ou 20 enlever 1 ou 3 ou 5
-                    DGV_Carre.Rows.Add(li, Nb.ComptPer[1], Nb.ComptPer[2]);
+                    DGV_Carre.Rows.Add(li, Nb.ComptPer[2], Nb.ComptPer[1]);
                     li_nb++;
 
                 }

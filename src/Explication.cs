@@ -80,8 +80,7 @@ namespace Minum
             Enonce = Enonce + s + Environment.NewLine;
             div++;
          }
-         // A zero remainder makes this division throw.
-         quotient = fi_Nombre/reste;
+         quotient = (reste==0) ? 0 : fi_Nombre/reste;
          if (quotient*reste==fi_Nombre)
          {
             s = "Base="+ fi_Base.ToString()

@@ -293,6 +293,7 @@ namespace Minum
 				this.ControlBox=false;
 				this.FormBorderStyle = FormBorderStyle.None;
 				this.WindowState=FormWindowState.Maximized;
+				this.Bounds = Screen.FromControl(this).Bounds;
 				this.AutoScroll=false;
 				Largeur = this.Width;
 				Hauteur = this.Height;

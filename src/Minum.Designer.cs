@@ -153,18 +153,21 @@ namespace Minum
             this.MenuNewIncNumber.Name = "MenuNewIncNumber";
             this.MenuNewIncNumber.Size = new System.Drawing.Size(168, 22);
             this.MenuNewIncNumber.Text = "Number [Ctrl N]";
+            this.MenuNewIncNumber.Click += new System.EventHandler(this.MenuNewIncNumber_Click);
             // 
             // MenuNewIncBase
             // 
             this.MenuNewIncBase.Name = "MenuNewIncBase";
             this.MenuNewIncBase.Size = new System.Drawing.Size(168, 22);
             this.MenuNewIncBase.Text = "Base [Ctrl B]";
+            this.MenuNewIncBase.Click += new System.EventHandler(this.MenuNewIncBase_Click);
             // 
             // MenuNewIncDividende
             // 
             this.MenuNewIncDividende.Name = "MenuNewIncDividende";
             this.MenuNewIncDividende.Size = new System.Drawing.Size(168, 22);
             this.MenuNewIncDividende.Text = "Dividende [Ctrl D]";
+            this.MenuNewIncDividende.Click += new System.EventHandler(this.MenuNewIncDividende_Click);
             // 
             // MenuOpen
             // 
@@ -211,6 +214,7 @@ namespace Minum
             this.MenuColorText.Name = "MenuColorText";
             this.MenuColorText.Size = new System.Drawing.Size(143, 22);
             this.MenuColorText.Text = "Color Text";
+            this.MenuColorText.Click += new System.EventHandler(this.MenuColorGraph_Click);
             // 
             // MenuBresenahm
             // 
@@ -224,6 +228,7 @@ namespace Minum
             this.MenuResolution.Name = "MenuResolution";
             this.MenuResolution.Size = new System.Drawing.Size(143, 22);
             this.MenuResolution.Text = "Resolution";
+            this.MenuResolution.Click += new System.EventHandler(this.MenuResolution_Click);
             // 
             // MenuMaxNumber
             // 
@@ -260,6 +265,7 @@ namespace Minum
             this.MenuInverse.Name = "MenuInverse";
             this.MenuInverse.Size = new System.Drawing.Size(142, 22);
             this.MenuInverse.Text = "Inverse [I]";
+            this.MenuInverse.Click += new System.EventHandler(this.MenuInverse_Click);
             // 
             // MenuHelp
             // 
@@ -275,12 +281,14 @@ namespace Minum
             this.MenuHelpAffiche.Name = "MenuHelpAffiche";
             this.MenuHelpAffiche.Size = new System.Drawing.Size(122, 22);
             this.MenuHelpAffiche.Text = "Help [F1]";
+            this.MenuHelpAffiche.Click += new System.EventHandler(this.MenuHelpAffiche_Click);
             // 
             // MenuAbout
             // 
             this.MenuAbout.Name = "MenuAbout";
             this.MenuAbout.Size = new System.Drawing.Size(122, 22);
             this.MenuAbout.Text = "About";
+            this.MenuAbout.Click += new System.EventHandler(this.MenuAbout_Click);
             // 
             // timer1
             // 

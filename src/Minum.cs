@@ -121,12 +121,14 @@ namespace Minum
             Fenetre_GraphePlan = new MinuPlan(this);
             Fenetre_GraphePlan.Visible = false;
             Fenetre_GraphePlan.Show();
+            Fenetre_GraphePlan.Hide();
             
             SortieSecour = false;
 
             // The first graph is drawn only after the grid, the animation form and the plan window
-            // exist, because GrapheEucl uses the grid and hides and shows the form.
-            GrapheEucl(gi_Nombre, gi_Base, DiamGraphe);
+            // exist, because GrapheEucl uses the grid and hides and shows the form; it waits until
+            // the form is shown.
+            BeginInvoke((MethodInvoker)delegate { GrapheEucl(gi_Nombre, gi_Base, DiamGraphe); });
         }
 
         /// <summary>
@@ -255,7 +257,7 @@ namespace Minum
                 // Cas phase zero graphe simple
                 lf_angl = 0;
                 bmpGraphe.SetPixel((int)(CentreX + (pi_Diam * Math.Sin(lf_angl))), (int)(CentreY - (pi_Diam * Math.Cos(lf_angl))), Couleur[1]);
-                DGV.Rows.Add(1, 0, 1);
+                DGV.Rows.Add(1, 0);
 
                 PBRefresh();
                 // The finished drawing is kept so that later single-dividend overlays can be wiped
@@ -982,6 +984,21 @@ namespace Minum
                 case Keys.Q:
                     GetCarre(gi_Nombre);
                     break;
+                case Keys.R:
+                    GetAnalyse(gi_Nombre);
+                    break;
+                case Keys.D:
+                    MenuNewDividende_Click(this, EventArgs.Empty);
+                    break;
+                case Keys.Control | Keys.N:
+                    GetNumber("IncNombre", gi_Nombre);
+                    break;
+                case Keys.Control | Keys.B:
+                    GetNumber("IncBase", gi_Nombre);
+                    break;
+                case Keys.Control | Keys.D:
+                    GetNumber("IncDividende", gi_Nombre);
+                    break;
                 case Keys.F:
                     if (GetFibonacci())
                         GrapheEucl(gi_Nombre, gi_Base, DiamGraphe);
@@ -1113,6 +1130,7 @@ namespace Minum
                             GrapheDividendeInfini(gi_Nombre, gi_Base, li_Dividende);
                         else
                             GrapheDividende(gi_Nombre, gi_Base, li_Dividende, Couleur[2]);
+                        if (Fenetre_Detail_Calcul != null) Fenetre_Detail_Calcul.Close();
                         Fenetre_Detail_Calcul = new DivTxt(gi_Nombre, gi_Base, li_pi_Number);
                         Fenetre_Detail_Calcul.Show();
                         Fenetre_Detail_Calcul.Top = 0;
@@ -1120,10 +1138,13 @@ namespace Minum
                         Fenetre_Detail_Calcul.BringToFront();
                         break;
                     case "IncNombre":
+                        gi_IncNombre = Convert.ToInt32(ls_Retour);
                         break;
                     case "IncBase":
+                        gi_IncBase = Convert.ToInt32(ls_Retour);
                         break;
                     case "IncDividende":
+                        gi_IncDividende = Convert.ToInt32(ls_Retour);
                         break;
                 }
                 pi_Number = Convert.ToInt32(ls_Retour);
@@ -1329,7 +1350,7 @@ namespace Minum
                             if (li_Dividende != 0 && li_Per != 0)
                             {
                                 li_ColPer++;
-                                DGV.Rows.Add(li_Dividende, li_Per, li_PB);
+                                DGV.Rows.Add(li_Dividende, li_Per);
                             }
                         }
                     }
@@ -1470,24 +1491,53 @@ namespace Minum
         private void MenuNewDividende_Click(object sender, EventArgs e)
         {
             int li_rv = 0;
-            li_rv = GetNumber("Dividende", gi_Dividende);
-            // The redraw happens only when the dividend actually changed. The full graph is
-            // redrawn first and then overlaid from its saved copy.
-            if (li_rv != gi_Dividende)
+            li_rv = GetNumber("Dividende", gi_Nombre);
+            // GetNumber returns the number itself on cancel; otherwise it has drawn the dividend
+            // over the saved full graph and opened its DivTxt.
+            if (li_rv != gi_Nombre)
             {
                 gi_Dividende = li_rv;
-                GrapheEucl(gi_Nombre, gi_Base, DiamGraphe);
-                if (Fenetre_Detail_Calcul != null) Fenetre_Detail_Calcul.Close();
-                if (Fenetre_Dividende != null) Fenetre_Dividende.Close();
-                bmpGraphe = bmpGrapheSave.Clone() as Bitmap;
-                PBImage(bmpGraphe);
-                DC_Graphe = Graphics.FromImage(bmpGraphe);
-                if (gb_EffBres)
-                    GrapheDividendeInfini(gi_Nombre, gi_Base, gi_Dividende);
-                else
-                    GrapheDividende(gi_Nombre, gi_Base, gi_Dividende, Couleur[2]);
                 MenuVisible(false);
             }
+        }
+
+        private void MenuNewIncNumber_Click(object sender, EventArgs e)
+        {
+            GetNumber("IncNombre", gi_Nombre);
+        }
+
+        private void MenuNewIncBase_Click(object sender, EventArgs e)
+        {
+            GetNumber("IncBase", gi_Nombre);
+        }
+
+        private void MenuNewIncDividende_Click(object sender, EventArgs e)
+        {
+            GetNumber("IncDividende", gi_Nombre);
+        }
+
+        private void MenuInverse_Click(object sender, EventArgs e)
+        {
+            Message lm_Msg = new Message();
+            ProcessCmdKey(ref lm_Msg, Keys.I);
+        }
+
+        private void MenuHelpAffiche_Click(object sender, EventArgs e)
+        {
+            Message lm_Msg = new Message();
+            ProcessCmdKey(ref lm_Msg, Keys.F1);
+        }
+
+        private void MenuResolution_Click(object sender, EventArgs e)
+        {
+            if (Fenetre_Resolution != null) Fenetre_Resolution.Close();
+            Fenetre_Resolution = new Resolution();
+            Fenetre_Resolution.Show();
+        }
+
+        private void MenuAbout_Click(object sender, EventArgs e)
+        {
+            MessageBox.Show(Application.ProductName + " " + Application.ProductVersion, "About");
         }
 
         private void MenuColorGraph_Click(object sender, EventArgs e)

@@ -36,7 +36,6 @@ namespace Minum
                 rtb_list.AppendText(ls_text);
                 liiMode += 1;
             }
-            liiMode -= 1;
             lbl_comment.Text = "On affiche les " + liiMode.ToString() + " résolutions trouvées";
     
          }
