@@ -1,0 +1,51 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Minum.Tests
+{
+    public class MinumTests : Fenetres
+    {
+        [Fact]
+        public void Demarrage_Dessine37EnBase10_EcritLesDefauts_EtSuitLesFleches()
+        {
+            Minum lf_Minum = Demarre();
+            DataGridView lg = Champ<DataGridView>(lf_Minum, "DGV");
+            Assert.Equal(12, Lignes(lg).Length);
+            Assert.All(Lignes(lg), l => Assert.EndsWith(" 3", l));
+            Assert.Equal(12, lf_Minum.Nb.ComptPer[2]);
+            string ls_Ini = File.ReadAllText(Ini);
+            Assert.Contains("Nombre=37", ls_Ini);
+            Assert.Contains("Base=10", ls_Ini);
+            Assert.Contains("Color1=255,255,255,0", ls_Ini);
+            Assert.Contains("ColorTxt8=255,255,239,213", ls_Ini);
+
+            Touche(lf_Minum, Keys.Up);
+            Assert.Equal(new[] { "1 18", "19 0" }, Lignes(lg));
+            Touche(lf_Minum, Keys.Left);
+            Assert.Equal(9, lf_Minum.gi_Base);
+            Assert.Equal(38, lf_Minum.Nb.Nombre);
+        }
+
+        [Fact]
+        public void Ini_NombreChangeEstDessine_NombreInvalideEstRefuse()
+        {
+            Minum lf_Minum = Demarre("41");
+            Assert.Equal(41, lf_Minum.gi_Nombre);
+            Assert.Equal(8, Lignes(Champ<DataGridView>(lf_Minum, "DGV")).Length);
+            lf_Minum.Dispose();
+
+            lf_Minum = Demarre("1");
+            Assert.True(lf_Minum.IsDisposed);
+            Assert.Contains("Erreur Section Nombre", Messages);
+        }
+
+        [Fact]
+        public void BaseMultipleDuNombre_UnSeulPointEtUneLigne()
+        {
+            Minum lf_Minum = Demarre("5");
+            Assert.Equal(new[] { "1 0" }, Lignes(Champ<DataGridView>(lf_Minum, "DGV")));
+        }
+    }
+}
