@@ -18,12 +18,14 @@ namespace Minum.Tests
     /// </summary>
     public abstract class Fenetres : IDisposable
     {
-        protected readonly string Ini = Path.Combine(Path.GetTempPath(), "minum-" + Guid.NewGuid() + ".ini");
+        // Le Minum.ini que toutes les fenêtres lisent : celui du dossier courant.
+        protected readonly string Ini = Path.Combine(Environment.CurrentDirectory, "Minum.ini");
         protected readonly List<string> Messages = new List<string>();
         private readonly System.Windows.Forms.Timer ft_Messages = new System.Windows.Forms.Timer { Interval = 50 };
 
         protected Fenetres()
         {
+            File.Delete(Ini);
             ft_Messages.Tick += (s, e) =>
             {
                 foreach (Form lf_Message in Application.OpenForms.Cast<Form>()
@@ -44,13 +46,12 @@ namespace Minum.Tests
             File.Delete(Ini);
         }
 
-        /// <summary>Minum sur le Minum.ini du test, une fois son premier graphe dessiné.</summary>
+        /// <summary>Minum, une fois son premier graphe dessiné.</summary>
         protected Minum Demarre(string ps_Nombre = null, string ps_Base = null)
         {
             if (ps_Nombre != null) GraphNb.WritePrivateProfileString("Nombres", "Nombre", ps_Nombre, Ini);
             if (ps_Base != null) GraphNb.WritePrivateProfileString("Nombres", "Base", ps_Base, Ini);
             Minum lf_Minum = new Minum();
-            lf_Minum.IniFile = Ini;
             try
             {
                 lf_Minum.Show();
@@ -82,12 +83,13 @@ namespace Minum.Tests
         }
 
         /// <summary>Agit sur la prochaine fenêtre visible de type T (un dialogue modal) dès qu'elle s'ouvre.</summary>
-        protected static void Quand<T>(Action<T> pa_Action) where T : Form
+        protected static void Quand<T>(Action<T> pa_Action, string ps_Classe = null) where T : Form
         {
             System.Windows.Forms.Timer lt = new System.Windows.Forms.Timer { Interval = 50 };
             lt.Tick += (s, e) =>
             {
-                T lf = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T lf = Application.OpenForms.OfType<T>()
+                    .FirstOrDefault(f => f.Visible && (ps_Classe == null || f.GetType().Name == ps_Classe));
                 if (lf == null) return;
                 lt.Dispose();
                 pa_Action(lf);

@@ -47,5 +47,45 @@ namespace Minum.Tests
             Minum lf_Minum = Demarre("5");
             Assert.Equal(new[] { "1 0" }, Lignes(Champ<DataGridView>(lf_Minum, "DGV")));
         }
+
+        [Fact]
+        public void Touches_DeplacentNombreEtBase()
+        {
+            Minum lf_Minum = Demarre();
+            Touche(lf_Minum, Keys.I);
+            Assert.Equal(26, lf_Minum.gi_Base);
+            Touche(lf_Minum, Keys.M);
+            Assert.Equal(26, lf_Minum.gi_Base);
+            Touche(lf_Minum, Keys.Alt | Keys.Up);
+            Assert.Equal(41, lf_Minum.gi_Nombre);
+            Touche(lf_Minum, Keys.Alt | Keys.Down);
+            Assert.Equal(37, lf_Minum.gi_Nombre);
+            Touche(lf_Minum, Keys.Alt | Keys.Right);
+            Assert.Equal(new[] { 37, 32 }, new[] { lf_Minum.gi_Nombre, lf_Minum.gi_Base });
+            Touche(lf_Minum, Keys.Alt | Keys.Left);
+            Assert.Equal(24, lf_Minum.gi_Base);
+            Assert.Equal(new[] { "1 36" }, Lignes(Champ<DataGridView>(lf_Minum, "DGV")));
+
+            DataGridView lg = Champ<DataGridView>(lf_Minum, "DGV");
+            Touche(lf_Minum, Keys.OemPipe);
+            Assert.False(lg.Visible);
+            Touche(lf_Minum, Keys.OemPipe);
+            Assert.True(lg.Visible);
+        }
+
+        [Fact]
+        public void Entree_MinuPlanEtRetour()
+        {
+            Minum lf_Minum = Demarre();
+            Touche(lf_Minum, Keys.Enter);
+            MinuPlan lf_Plan = Ouverte<MinuPlan>();
+            Assert.True(lf_Plan.Visible);
+            Touche(lf_Plan, Keys.Right);
+            Touche(lf_Plan, Keys.Up);
+            Touche(lf_Plan, Keys.Enter);
+            Assert.False(lf_Plan.Visible);
+            Assert.Equal(new[] { 38, 11 }, new[] { lf_Minum.gi_Nombre, lf_Minum.gi_Base });
+            Assert.Equal(38, lf_Minum.Nb.Nombre);
+        }
     }
 }
