@@ -36,7 +36,7 @@ namespace Minum
          this.DGV_Analyse.Location = new Point(133, 56);
          this.DGV_Analyse.Name = "DGV_Analyse";
          this.DGV_Analyse.RowTemplate.Height = 24;
-         this.DGV_Analyse.Size = new Size(240, 150);
+         this.DGV_Analyse.Size = new Size(365, 150);
          this.DGV_Analyse.TabIndex = 1;
          // 
          // Analyse

@@ -37,7 +37,7 @@ namespace Minum
 			while (! (0 == User_32.EnumDisplaySettings(null, i, ref dv)))
 			{
 				// The colour count is 2 raised to the bits per pixel, e.g. 16 bits gives 65536.
-				System.Console.WriteLine("Width:{0} Height:{1} Color:{2} Frequency:{3}", new object[] {(int) dv.dmPelsWidth, (int) dv.dmPelsHeight, 1 << (int) dv.dmBitsPerPel, dv.dmDisplayFrequency});
+				System.Console.WriteLine("Width:{0} Height:{1} Color:{2} Frequency:{3}", new object[] {(int) dv.dmPelsWidth, (int) dv.dmPelsHeight, 1L << (int) dv.dmBitsPerPel, dv.dmDisplayFrequency});
 				i++;
 			}
 			System.Console.WriteLine(" i = {0}", (object) i);

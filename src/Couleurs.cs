@@ -57,7 +57,7 @@ namespace Minum
             lbt_Couleur.Text = ps_Cle;
             lbt_Couleur.Size = new Size(100, 40);
             lbt_Couleur.BackColor = pc_Couleur;
-            lbt_Couleur.ForeColor = (pc_Couleur.GetBrightness() < 0.5) ? Color.White : Color.Black;
+            lbt_Couleur.ForeColor = (pc_Couleur.R * 299 + pc_Couleur.G * 587 + pc_Couleur.B * 114 < 128000) ? Color.White : Color.Black;
             lbt_Couleur.Click += new EventHandler(this.Couleur_Click);
             flp_Couleurs.Controls.Add(lbt_Couleur);
         }

@@ -91,8 +91,16 @@ namespace Minum
             this.Name = "GetNb";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "GetNb";
+            this.Shown += new System.EventHandler(this.GetNb_Shown);
             this.ResumeLayout(false);
             this.PerformLayout();
+        }
+
+        private void GetNb_Shown(object sender, EventArgs e)
+        {
+            // La valeur est sélectionnée, à l'ouverture comme après un refus : la frappe la remplace.
+            MTB_NombreEntré.Focus();
+            MTB_NombreEntré.SelectAll();
         }
 
         private void bt_OK_Click(object sender, EventArgs e)
@@ -109,6 +117,7 @@ namespace Minum
             if (ls_Erreur != null)
             {
                 MessageBox.Show(ls_Erreur, fs_Champ);
+                GetNb_Shown(sender, e);
                 return;
             }
             DialogResult = DialogResult.OK;

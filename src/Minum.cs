@@ -147,6 +147,8 @@ namespace Minum
                 this.AutoScroll = true;
                 menuEuclid.Show();
                 menuEuclid.BringToFront();
+                // The scrolling follows the active control: the menu, not the grid below it.
+                this.ActiveControl = menuEuclid;
             }
             else
             {

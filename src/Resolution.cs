@@ -32,7 +32,7 @@ namespace Minum
                 // gives 65536.
                 ls_text = String.Format("Dev: {0} Width:{1} Height:{2} Color:{3} Frequency:{4}\r\n",
                     loDevMode.dmDeviceName, loDevMode.dmPelsWidth, loDevMode.dmPelsHeight,
-                    1 << loDevMode.dmBitsPerPel, loDevMode.dmDisplayFrequency);
+                    1L << loDevMode.dmBitsPerPel, loDevMode.dmDisplayFrequency);
                 rtb_list.AppendText(ls_text);
                 liiMode += 1;
             }

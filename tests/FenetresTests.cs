@@ -173,6 +173,7 @@ namespace Minum.Tests
             Champ<ToolStripMenuItem>(lf_Minum, "MenuResolution").PerformClick();
             Resolution lf_Res = Ouverte<Resolution>();
             Assert.Equal(5, Texte(lf_Res).Split('\n').Count(l => l.StartsWith("Dev: DISPLAY1 Width:")));
+            Assert.Contains("Width:1024 Height:768 Color:4294967296 Frequency:60", Texte(lf_Res));
             Assert.Equal("On affiche les 5 résolutions trouvées", Champ<Label>(lf_Res, "lbl_comment").Text);
 
             Quand<GetNb>(g =>

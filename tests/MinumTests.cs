@@ -74,6 +74,20 @@ namespace Minum.Tests
         }
 
         [Fact]
+        public void Echap_PleinEcranVersMenu_LeMenuResteEnVue()
+        {
+            Minum lf_Minum = Demarre();
+            DataGridView lg = Champ<DataGridView>(lf_Minum, "DGV");
+            lg.Focus();
+            Touche(lf_Minum, Keys.Escape);
+            Attend(() => lf_Minum.FormBorderStyle == FormBorderStyle.Sizable);
+            for (int li_i = 0; li_i < 20; li_i++) Application.DoEvents();
+            MenuStrip lm = Champ<MenuStrip>(lf_Minum, "menuEuclid");
+            Assert.True(lm.Visible);
+            Assert.Equal(0, lm.Top);
+        }
+
+        [Fact]
         public void Entree_MinuPlanEtRetour()
         {
             Minum lf_Minum = Demarre();
