@@ -875,6 +875,7 @@ namespace Minum
                 return blRet;
             }
 
+            bool lb_Timer = IsTimer;
             timer1.Stop();
             IsTimer = false;
 
@@ -1017,7 +1018,7 @@ namespace Minum
                 case Keys.Z:
                     // Z toggles a random redraw every 5 s. The first graph is drawn at once, and
                     // the timer then continues.
-                    if (!IsTimer)
+                    if (!lb_Timer)
                     {
                         gi_Nombre = rndNombre.Next(100, 2500);
                         gi_Base = rndBase.Next(90, 3000);

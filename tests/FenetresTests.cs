@@ -187,6 +187,11 @@ namespace Minum.Tests
             Champ<ToolStripMenuItem>(lf_Minum, "MenuNewIncNumber").PerformClick();
             Assert.Equal(1, lf_Minum.gi_IncNombre);
 
+            Champ<ToolStripMenuItem>(lf_Minum, "MenuInverse").PerformClick();
+            Assert.Equal(26, lf_Minum.gi_Base);
+            Champ<ToolStripMenuItem>(lf_Minum, "MenuHelpAffiche").PerformClick();
+            Assert.Contains("Ctrl+N", Texte(Ouverte<Help>()));
+
             Champ<ToolStripMenuItem>(lf_Minum, "MenuAbout").PerformClick();
             Assert.Contains("About", Messages);
         }

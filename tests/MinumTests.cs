@@ -66,6 +66,11 @@ namespace Minum.Tests
             Assert.Equal(24, lf_Minum.gi_Base);
             Assert.Equal(new[] { "1 36" }, Lignes(Champ<DataGridView>(lf_Minum, "DGV")));
 
+            Touche(lf_Minum, Keys.Z);
+            Assert.True(Minum.IsTimer);
+            Touche(lf_Minum, Keys.Z);
+            Assert.False(Minum.IsTimer);
+
             DataGridView lg = Champ<DataGridView>(lf_Minum, "DGV");
             Touche(lf_Minum, Keys.OemPipe);
             Assert.False(lg.Visible);
