@@ -21,6 +21,7 @@ namespace Minum.Tests
         // Le Minum.ini que toutes les fenêtres lisent : celui du dossier courant.
         protected readonly string Ini = Path.Combine(Environment.CurrentDirectory, "Minum.ini");
         protected readonly List<string> Messages = new List<string>();
+        private static readonly List<Exception> Erreurs = new List<Exception>();
         private readonly System.Windows.Forms.Timer ft_Messages = new System.Windows.Forms.Timer { Interval = 50 };
 
         protected Fenetres()
@@ -44,6 +45,9 @@ namespace Minum.Tests
             foreach (Form lf_Fenetre in Application.OpenForms.Cast<Form>().ToList())
                 lf_Fenetre.Dispose();
             File.Delete(Ini);
+            Exception[] le_Erreurs = Erreurs.ToArray();
+            Erreurs.Clear();
+            Assert.Empty(le_Erreurs);
         }
 
         /// <summary>Minum, une fois son premier graphe dessiné.</summary>
@@ -92,7 +96,19 @@ namespace Minum.Tests
                     .FirstOrDefault(f => f.Visible && (ps_Classe == null || f.GetType().Name == ps_Classe));
                 if (lf == null) return;
                 lt.Dispose();
-                pa_Action(lf);
+                try
+                {
+                    pa_Action(lf);
+                }
+                catch (Exception le)
+                {
+                    Erreurs.Add(le);
+                }
+                finally
+                {
+                    // Un dialogue resté ouvert bloquerait le test.
+                    if (lf.Visible) lf.Close();
+                }
             };
             lt.Start();
         }
