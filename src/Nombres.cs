@@ -31,6 +31,12 @@ namespace Minum
 			}
 		}
 
+		// Le reste suivant r.b mod n, sans dépassement d'un int.
+		private static int Suivant(int pi_Reste, int pi_Base, int pi_Nombre)
+		{
+			return (int)((long)pi_Reste * pi_Base % pi_Nombre);
+		}
+
 		/// <summary>
 		/// Suit les restes de pi_Dividende ; renvoie la période et, par li_Debut, le rang où le cycle
 		/// commence dans gi_Suite (-1 si la division est juste).
@@ -45,7 +51,7 @@ namespace Minum
 				gi_Suite[li_n] = li_Reste;
 				li_n++;
 				gi_Rang[li_Reste] = li_n;
-				li_Reste = (int)((long)li_Reste * pi_Base % pi_Nombre);
+				li_Reste = Suivant(li_Reste, pi_Base, pi_Nombre);
 			}
 			li_Debut = (li_Reste == 0) ? -1 : gi_Rang[li_Reste] - 1;
 			for (int li_i = 0; li_i < li_n; li_i++)
@@ -83,13 +89,13 @@ namespace Minum
 				while (li_Reste != 0 && li_Vu[li_Reste] == 0)
 				{
 					li_Vu[li_Reste] = li_d;
-					li_Reste = (int)((long)li_Reste * pi_Base % pi_Nombre);
+					li_Reste = Suivant(li_Reste, pi_Base, pi_Nombre);
 				}
 				if (li_Reste == 0 || li_Vu[li_Reste] < 0)
 				{
 					// Division juste : les restes parcourus mènent à 0 (marqués -1).
 					li_Justes++;
-					for (int li_r = li_d; li_r != li_Reste; li_r = (int)((long)li_r * pi_Base % pi_Nombre))
+					for (int li_r = li_d; li_r != li_Reste; li_r = Suivant(li_r, pi_Base, pi_Nombre))
 						li_Vu[li_r] = -1;
 				}
 				else if (li_Vu[li_Reste] == li_d)
@@ -98,7 +104,7 @@ namespace Minum
 					do
 					{
 						li_Lng++;
-						li_r = (int)((long)li_r * pi_Base % pi_Nombre);
+						li_r = Suivant(li_r, pi_Base, pi_Nombre);
 					} while (li_r != li_Reste);
 					pa_Cycle(li_Lng);
 				}
