@@ -131,8 +131,7 @@ namespace Minum
 					int ltemp2 = Nb.GetInverse(this.gi_Nombre, this.gi_Base);
 					if (ltemp2 != 0)
 					{
-						this.gi_Base = ltemp2;
-						this.DeplaceCursorBase(1);
+						this.DeplaceCursorBase(ltemp2 - this.gi_Base);
 						this.AfficheCoord(this.gi_Nombre, this.gi_Base);
 					}
 					break;

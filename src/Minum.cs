@@ -1501,6 +1501,7 @@ namespace Minum
             {
                 gi_Dividende = li_rv;
                 MenuVisible(false);
+                Fenetre_Detail_Calcul.BringToFront();
             }
         }
 

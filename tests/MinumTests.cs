@@ -95,16 +95,17 @@ namespace Minum.Tests
         [Fact]
         public void Entree_MinuPlanEtRetour()
         {
-            Minum lf_Minum = Demarre();
+            Minum lf_Minum = Demarre("40");
             Touche(lf_Minum, Keys.Enter);
             MinuPlan lf_Plan = Ouverte<MinuPlan>();
             Assert.True(lf_Plan.Visible);
             Touche(lf_Plan, Keys.Right);
             Touche(lf_Plan, Keys.Up);
+            Touche(lf_Plan, Keys.I);
             Touche(lf_Plan, Keys.Enter);
             Assert.False(lf_Plan.Visible);
-            Assert.Equal(new[] { 38, 11 }, new[] { lf_Minum.gi_Nombre, lf_Minum.gi_Base });
-            Assert.Equal(38, lf_Minum.Nb.Nombre);
+            Assert.Equal(new[] { 41, 15 }, new[] { lf_Minum.gi_Nombre, lf_Minum.gi_Base });
+            Assert.Equal(41, lf_Minum.Nb.Nombre);
         }
     }
 }
