@@ -31,6 +31,7 @@ namespace Minum
 		{
 			DEVMODE dv;
 			dv = default(DEVMODE);
+			dv.dmSize = (short) System.Runtime.InteropServices.Marshal.SizeOf(dv);
 			int i = 0;
 			// Indexes from 0 up until the call returns 0; the final i is the count of modes
 			// listed.
@@ -163,6 +164,7 @@ namespace Minum
 			System.Drawing.Pen lr_StylRect = new System.Drawing.Pen(lc_colRect);
 			System.Drawing.Rectangle lm_Rectang = new System.Drawing.Rectangle(CentreX - Pi_Larg / 2, CentreY - Pi_Haut / 2, Pi_Larg, Pi_Haut);
 			DCPic.DrawRectangle(lr_StylRect, lm_Rectang);
+			lr_StylRect.Dispose();
 			return lm_Rectang;
 		}
 
@@ -183,6 +185,7 @@ namespace Minum
 			System.Drawing.Rectangle lm_Rectang = new System.Drawing.Rectangle(CentreX - Pi_Larg / 2, CentreY - Pi_Haut / 2, Pi_Larg, Pi_Haut);
 			System.Drawing.Pen lm_styl = new System.Drawing.Pen(StyloCoul);
 			DCPic.DrawEllipse(lm_styl, lm_Rectang);
+			lm_styl.Dispose();
 		}
 
 		public System.Drawing.Color ArcEnciel(int Brillance, int Couleur)

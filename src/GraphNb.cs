@@ -184,6 +184,7 @@ namespace Minum
 				WritePrivateProfileString("Nombres","FormuleBase",FormuleBase.ToString(),IniFile);
 				GetPrivateProfileString("Nombres","BigPoint" ,"" ,lsb_ret,255,IniFile);
 				if(lsb_ret.ToString() == "" || lsb_ret.ToString() == "0")BigPoint=2;
+				else BigPoint=Convert.ToInt16(lsb_ret.ToString());
 				WritePrivateProfileString("Nombres","BigPoint",BigPoint.ToString(),IniFile);
 				GetPrivateProfileString("Nombres","Nombre","" ,lsb_ret,255,IniFile);
 				if(lsb_ret.ToString() == "")
@@ -358,6 +359,7 @@ namespace Minum
 			BrosseFond.Color = Couleur[0];
 			DC_Graphe.FillRectangle(BrosseFond,RectTxt);
 			DC_Graphe.DrawString(ls_Txt, Fonte, Brosse, RectTxt);
+			Brosse.Dispose();
 		} 
 
 		public void AffD(int li_Lig, string Txt, Color pc_Coul)
@@ -373,6 +375,8 @@ namespace Minum
 			BrosseFond.Color = Couleur[0];
 			DC_Graphe.FillRectangle(BrosseFond,RectTxt);
 			DC_Graphe.DrawString(Txt, Fonte, Brosse, RectTxt,sf);
+			Brosse.Dispose();
+			sf.Dispose();
 		} 
 
 		public bool AfficheCoord( int pi_Nombre, int pi_Base)
@@ -688,6 +692,7 @@ namespace Minum
 		{
             System.Drawing.Pen mypen = new System.Drawing.Pen(pc_Coul);
             DC_Graphe.DrawLine(mypen, gi_org_x, gi_org_y, pi_x1, pi_y1);
+            mypen.Dispose();
 		}
 
 		private void PartLineTo(Color pc_Coul,int pl_x1, int pl_y1, double pdbl_part)
@@ -699,6 +704,7 @@ namespace Minum
 			pl_x2 = (int)(x0 + ((pl_x1 - x0) * pdbl_part));
 			pl_y2 = (int)(y0 + ((pl_y1 - y0) * pdbl_part));
 			DC_Graphe.DrawLine(mypen, gi_org_x, gi_org_y, pl_x2, pl_y2);
+			mypen.Dispose();
 		}
 		public void PartLineTo(int pl_x1, int pl_y1, double pdbl_part)
 		{

@@ -226,6 +226,7 @@ namespace Minum
 			lx2 = (int) (GraphNb.CentreX + lDiam2 * System.Math.Sin(ld_Angle));
 			ly2 = (int) (GraphNb.CentreY - lDiam2 * System.Math.Cos(ld_Angle));
 			DC_Graphe.DrawLine(lr_CurPen, lx1, ly1, lx2, ly2);
+			lr_CurPen.Dispose();
 			gi_AncBase = gi_Base;
 			return;
 		}

@@ -54,8 +54,8 @@ namespace Minum
         private int CptDejaVu = 0;
         /// <summary>
         /// Holds the keys of remainders and chords already drawn during one full graph. CptDejaVu
-        /// is the number of used entries and is reset to zero before each full graph and each file
-        /// load.
+        /// is the number of used entries and is reset to zero before each full graph, each file
+        /// load and each overlay drawn once the graph is finished.
         /// </summary>
         private int[] DejaVu = new int[10000];
         /// <summary>
@@ -86,7 +86,7 @@ namespace Minum
         public System.Drawing.Rectangle Rec = new System.Drawing.Rectangle(x, y, li_Wid, li_height);
         public static bool IsTimer = false;
         private Random rndNombre = new Random();
-        private Random rndBase = new Random();
+        private Random rndBase = new Random(Guid.NewGuid().GetHashCode());
 
         public Minum()
         {
@@ -350,7 +350,7 @@ namespace Minum
                     }
                 }
 
-                if (li_i != MAX_NB)
+                if (li_i == pi_Nombre)
                 {
                     // From here on, GrapheDividendeInfini draws chords even if they are already
                     // recorded, so single-dividend redraws are not suppressed.
@@ -521,6 +521,8 @@ namespace Minum
             int li_DejaVu = 0;
             pt_Retour.Y = 0;
             int li_DiamGraphe;
+            // Once the graph is finished nothing is skipped, so an overlay starts an empty list.
+            if (gb_GrapheFini) CptDejaVu = 0;
 
             if (pi_Nombre < LIM_CADRAN || pi_Base < LIM_CADRAN)
                 li_DiamGraphe = DiamGraphe - gi_LargCadran;
@@ -967,7 +969,9 @@ namespace Minum
                     }
                     // Hiding or showing the grid also discards any overlays drawn since the graph
                     // finished. DC_Graphe must be rebound to the new bitmap, or later drawing
-                    // would go to the old one.
+                    // would go to the old one. The old bitmap and its Graphics are released.
+                    DC_Graphe.Dispose();
+                    bmpGraphe.Dispose();
                     bmpGraphe = bmpGrapheSave.Clone() as Bitmap;
                     PBImage(bmpGraphe);
                     DC_Graphe = Graphics.FromImage(bmpGraphe);
@@ -1059,7 +1063,7 @@ namespace Minum
         /// <summary>
         /// Opens the input dialog for the given field. Returns the entered value on OK and the
         /// incoming value on cancel, so callers detect a change by comparing. "Base" and "Nombre"
-        /// also redraw here, so menu callers that redraw again draw twice.
+        /// also set the value and redraw here.
         /// </summary>
         private int GetNumber(string ps_Number, int pi_Number)
         {
@@ -1121,6 +1125,8 @@ namespace Minum
                     case "Dividende":
                         // The overlay starts from the saved full graph so that only this dividend
                         // is highlighted.
+                        DC_Graphe.Dispose();
+                        bmpGraphe.Dispose();
                         bmpGraphe = bmpGrapheSave.Clone() as Bitmap;
                         PBImage(bmpGraphe);
                         DC_Graphe = Graphics.FromImage(bmpGraphe);
@@ -1195,7 +1201,7 @@ namespace Minum
                 gi_Base = Fenetre_Carre.Nb.Base;
                 GrapheEucl(gi_Nombre, gi_Base, DiamGraphe);
             }
-            else Fenetre_Carre.Dispose();
+            Fenetre_Carre.Dispose();
         }
 
         /// <summary>
@@ -1469,24 +1475,24 @@ namespace Minum
 
         private void MenuNewNumber_Click(object sender, EventArgs e)
         {
-            int li_rv = 0;
+            int li_rv = 0, li_Avant = gi_Nombre;
+            // GetNumber has already set and drawn the new number.
             li_rv = GetNumber("Nombre", gi_Nombre);
-            if (li_rv != gi_Nombre)
+            if (li_rv != li_Avant)
             {
                 gi_Nombre = li_rv;
-                GrapheEucl(gi_Nombre, gi_Base, DiamGraphe);
                 MenuVisible(false);
             }
         }
 
         private void MenuNewBase_Click(object sender, EventArgs e)
         {
-            int li_rv = 0;
+            int li_rv = 0, li_Avant = gi_Base;
+            // GetNumber has already set and drawn the new base.
             li_rv = GetNumber("Base", gi_Base);
-            if (li_rv != gi_Base)
+            if (li_rv != li_Avant)
             {
                 gi_Base = li_rv;
-                GrapheEucl(gi_Nombre, gi_Base, DiamGraphe);
                 MenuVisible(false);
             }
         }

@@ -72,10 +72,27 @@ namespace Minum.Tests
             Assert.False(Minum.IsTimer);
 
             DataGridView lg = Champ<DataGridView>(lf_Minum, "DGV");
+            System.Drawing.Bitmap lb_Avant = lf_Minum.bmpGraphe;
             Touche(lf_Minum, Keys.OemPipe);
             Assert.False(lg.Visible);
+            Assert.Throws<System.ArgumentException>(() => lb_Avant.Width);
             Touche(lf_Minum, Keys.OemPipe);
             Assert.True(lg.Visible);
+        }
+
+        [Fact]
+        public void Bresenham_DoubleClicsRepetesSurUnLongCycle()
+        {
+            // 1009 en base 11 : un seul cycle de 1008 cordes, tracé une fois par cellule choisie.
+            Minum lf_Minum = Demarre("1009", "11");
+            Champ<ToolStripMenuItem>(lf_Minum, "MenuBresenahm").PerformClick();
+            DataGridView lg = Champ<DataGridView>(lf_Minum, "DGV");
+            lg.Rows[0].Selected = true;
+            // Caché, le tracé ne repeint pas l'écran à chaque corde.
+            lf_Minum.Hide();
+            for (int li_i = 0; li_i < 5; li_i++)
+                Appelle(lf_Minum, "DGV_DoubleClick");
+            Assert.Equal(new[] { "1 1008" }, Lignes(lg));
         }
 
         [Fact]
@@ -96,6 +113,7 @@ namespace Minum.Tests
         public void Entree_MinuPlanEtRetour()
         {
             Minum lf_Minum = Demarre("40");
+            Assert.False(Ouverte<MinuPlan>().Visible);
             Touche(lf_Minum, Keys.Enter);
             MinuPlan lf_Plan = Ouverte<MinuPlan>();
             Assert.True(lf_Plan.Visible);
