@@ -632,7 +632,7 @@ namespace Minum
 					bres_PutPixel(gi_org_x, gi_org_y);
 				}
  
-				while(error >= 0)
+				if(error >= 0)
 				{
 					gi_org_y = gi_org_y + ystep;
 					error = error - deltax*2;

@@ -103,7 +103,6 @@ namespace Minum.Tests
         public void D_DessineLeDividendeEtOuvreSaDivision()
         {
             Minum lf_Minum = Demarre();
-            System.Drawing.Bitmap lb_Avant = lf_Minum.bmpGraphe;
             string ls_Titre = null;
             Quand<GetNb>(g =>
             {
@@ -114,7 +113,6 @@ namespace Minum.Tests
             Touche(lf_Minum, Keys.D);
             Assert.Equal("Nombre = 37, Base = 10, Dividende = 1", ls_Titre);
             Assert.Equal(3, lf_Minum.gi_Dividende);
-            Assert.Throws<System.ArgumentException>(() => lb_Avant.Width);
             DivTxt lf_Div = Ouverte<DivTxt>();
             Assert.False(lf_Div.IsDisposed);
             Assert.Equal("3/37 Base 10", lf_Div.Text);

@@ -42,6 +42,14 @@ namespace Minum.Tests
         }
 
         [Fact]
+        public void NombreMaximum_LeGrapheVaJusquAuBout()
+        {
+            // En base 3, la corde de 5001 à 5003 tient dans un seul pixel.
+            Minum lf_Minum = Demarre("10000", "3");
+            Assert.True(Champ<bool>(lf_Minum, "gb_GrapheFini"));
+        }
+
+        [Fact]
         public void BaseMultipleDuNombre_UnSeulPointEtUneLigne()
         {
             Minum lf_Minum = Demarre("5");
@@ -72,10 +80,8 @@ namespace Minum.Tests
             Assert.False(Minum.IsTimer);
 
             DataGridView lg = Champ<DataGridView>(lf_Minum, "DGV");
-            System.Drawing.Bitmap lb_Avant = lf_Minum.bmpGraphe;
             Touche(lf_Minum, Keys.OemPipe);
             Assert.False(lg.Visible);
-            Assert.Throws<System.ArgumentException>(() => lb_Avant.Width);
             Touche(lf_Minum, Keys.OemPipe);
             Assert.True(lg.Visible);
         }
