@@ -18,7 +18,7 @@ namespace Minum
 		public int CentreY = 0;
 		public int Largeur = 0;
 		public int Hauteur = 0;
-		public float RapA3 = (float) 1.4142857;
+		public float RapA3 = 1.4142857f;
 		public System.Drawing.Color Couleur1 = new System.Drawing.Color();
 		public System.Drawing.Color Couleur2 = new System.Drawing.Color();
 		public System.Drawing.Color ColRet = new System.Drawing.Color();
@@ -29,20 +29,18 @@ namespace Minum
 
 		public void GetResolution()
 		{
-			DEVMODE dv;
-			dv = default(DEVMODE);
+			DEVMODE dv = default(DEVMODE);
 			dv.dmSize = (short) System.Runtime.InteropServices.Marshal.SizeOf(dv);
 			int i = 0;
 			// Indexes from 0 up until the call returns 0; the final i is the count of modes
 			// listed.
-			while (! (0 == User_32.EnumDisplaySettings(null, i, ref dv)))
+			while (User_32.EnumDisplaySettings(null, i, ref dv) != 0)
 			{
 				// The colour count is 2 raised to the bits per pixel, e.g. 16 bits gives 65536.
-				System.Console.WriteLine("Width:{0} Height:{1} Color:{2} Frequency:{3}", new object[] {(int) dv.dmPelsWidth, (int) dv.dmPelsHeight, 1L << (int) dv.dmBitsPerPel, dv.dmDisplayFrequency});
+				System.Console.WriteLine("Width:{0} Height:{1} Color:{2} Frequency:{3}", dv.dmPelsWidth, dv.dmPelsHeight, 1L << dv.dmBitsPerPel, dv.dmDisplayFrequency);
 				i++;
 			}
-			System.Console.WriteLine(" i = {0}", (object) i);
-			return;
+			System.Console.WriteLine(" i = {0}", i);
 		}
 
 		public void ChangeResolution(int iWidth, int iHeight)
@@ -50,8 +48,7 @@ namespace Minum
 			System.Windows.Forms.Screen Screen1 = System.Windows.Forms.Screen.PrimaryScreen;
 			FixHeight = Screen1.Bounds.Height;
 			FixWidth = Screen1.Bounds.Width;
-			DEVMODE dv;
-			dv = default(DEVMODE);
+			DEVMODE dv = default(DEVMODE);
 			dv.dmDeviceName = new string(new char[32]);
 			dv.dmFormName = new string(new char[32]);
 			// dmSize must hold the marshalled structure size before the first call, or the system
@@ -60,7 +57,7 @@ namespace Minum
 			int iRet;
 			// Mode index -1 reads the current settings, so only width and height change while
 			// depth and frequency are kept.
-			if (! (0 == User_32.EnumDisplaySettings(null, -1, ref dv)))
+			if (User_32.EnumDisplaySettings(null, -1, ref dv) != 0)
 			{
 				dv.dmPelsWidth = iWidth;
 				dv.dmPelsHeight = iHeight;
@@ -159,8 +156,7 @@ namespace Minum
 
 		public System.Drawing.Rectangle CentreRect(int Pi_Larg, int Pi_Haut)
 		{
-			System.Drawing.Color lc_colRect = new System.Drawing.Color();
-			lc_colRect = System.Drawing.Color.FromArgb(255, 0, 0, 0);
+			System.Drawing.Color lc_colRect = System.Drawing.Color.FromArgb(255, 0, 0, 0);
 			System.Drawing.Pen lr_StylRect = new System.Drawing.Pen(lc_colRect);
 			System.Drawing.Rectangle lm_Rectang = new System.Drawing.Rectangle(CentreX - Pi_Larg / 2, CentreY - Pi_Haut / 2, Pi_Larg, Pi_Haut);
 			DCPic.DrawRectangle(lr_StylRect, lm_Rectang);
@@ -190,8 +186,7 @@ namespace Minum
 
 		public System.Drawing.Color ArcEnciel(int Brillance, int Couleur)
 		{
-			System.Drawing.Color lClrRet = ArcEnciel(Brillance, Couleur, 0);
-			return lClrRet;
+			return ArcEnciel(Brillance, Couleur, 0);
 		}
 
 		public System.Drawing.Color ArcEnciel(int Brillance, int Couleur, int Offset)
@@ -199,8 +194,6 @@ namespace Minum
 			int lRouge = 0;
 			int lVert = 0;
 			int lBleu = 0;
-			System.Drawing.Color lClrRet;
-			lClrRet = new System.Drawing.Color();
 			// Hues run through six bands of 256 steps (0–1535), each holding one channel at 255
 			// while another ramps; the modulus is 1536, so 1536 and above wrap back to red.
 			// Negative results after the modulus fall outside every band and give black.
@@ -258,8 +251,7 @@ namespace Minum
 			}
 			// Brillance becomes the alpha channel, so it must lie in 0–255 or FromArgb throws; it
 			// sets opacity, not lightness.
-			lClrRet = System.Drawing.Color.FromArgb(Brillance, lRouge, lVert, lBleu);
-			return lClrRet;
+			return System.Drawing.Color.FromArgb(Brillance, lRouge, lVert, lBleu);
 		}
 	}
 }
