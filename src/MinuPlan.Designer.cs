@@ -3,7 +3,7 @@ namespace Minum
 	public partial class MinuPlan : GraphNb
 	{
 		private const int TAILLE_CURSOR = 30;
-		private global::Minum.Minum WinParent;
+		private Minum WinParent;
 		private int gi_Nombre;
 		private int gi_Base;
 		private int gi_AncBase;
@@ -55,7 +55,7 @@ namespace Minum
 			InitializeComponent();
 		}
 
-		public MinuPlan(global::Minum.Minum p_WinParent)
+		public MinuPlan(Minum p_WinParent)
 		{
 			WinParent = p_WinParent;
 			InitializeComponent();
@@ -67,7 +67,6 @@ namespace Minum
 			gi_Nombre = Nb.Nombre;
 			gi_Base = Nb.Base;
 			AfficheCoord(Nb.Nombre, Nb.Base);
-			return;
 		}
 
 		protected override bool ProcessCmdKey(ref System.Windows.Forms.Message msg, System.Windows.Forms.Keys keyData)
@@ -128,10 +127,10 @@ namespace Minum
 					this.GrapheNb();
 					break;
 				case System.Windows.Forms.Keys.I:
-					int ltemp2 = Nb.GetInverse(this.gi_Nombre, this.gi_Base);
-					if (ltemp2 != 0)
+					int li_Inverse = Nb.GetInverse(this.gi_Nombre, this.gi_Base);
+					if (li_Inverse != 0)
 					{
-						this.DeplaceCursorBase(ltemp2 - this.gi_Base);
+						this.DeplaceCursorBase(li_Inverse - this.gi_Base);
 						this.AfficheCoord(this.gi_Nombre, this.gi_Base);
 					}
 					break;
@@ -152,15 +151,13 @@ namespace Minum
 				this.DeplaceCursorBase(0);
 				this.GrapheNb();
 			}
-			return;
 		}
 
 		public void GrapheNb()
 		{
-			int ltemp1, lx1, ly1, lx2, ly2;
-			System.Drawing.Pen lPen = new System.Drawing.Pen(GraphNb.Couleur[1]);
+			int li_Periode, lx1, ly1, lx2, ly2;
 			double ld_Angle;
-			int li_Reste;
+			int li_TotLngPer;
 			int li_Diametre = GraphNb.Diametre - TAILLE_CURSOR - 5;
 			lx2 = GraphNb.CentreX;
 			ly2 = GraphNb.CentreY;
@@ -170,19 +167,19 @@ namespace Minum
 			{
 				for (int i = 0; i<gi_Nombre; i++)
 				{
-					ltemp1 = Nb.GetPerDiv1(gi_Nombre, i);
-					ld_Angle = (double) (deuxPI * ((double) i)) / ((double) gi_Nombre);
+					li_Periode = Nb.GetPerDiv1(gi_Nombre, i);
+					ld_Angle = deuxPI * i / gi_Nombre;
 					lx1 = (int) (GraphNb.CentreX + li_Diametre * System.Math.Sin(ld_Angle));
 					ly1 = (int) (GraphNb.CentreY - li_Diametre * System.Math.Cos(ld_Angle));
-					if (ltemp1 == (gi_Nombre - 1))
+					if (li_Periode == (gi_Nombre - 1))
 					{
 						this.DC_Graphe.DrawLine(this.FirstPen, lx1, ly1, lx2, ly2); // Trace en premier le trajet [n-1,0]
 					}
 					else
 					{
-						double ltemp2 = (double) ltemp1 / (double) (gi_Nombre - 1); // Calcul du ratio mutiplicateur
+						double ld_Ratio = (double) li_Periode / (gi_Nombre - 1); // Calcul du ratio mutiplicateur
 						MoveTo(lx1, ly1);
-						PartLineTo(lx2, ly2, ltemp2);
+						PartLineTo(lx2, ly2, ld_Ratio);
 					}
 					PBRefresh();
 				}
@@ -191,19 +188,19 @@ namespace Minum
 			{
 				for (int i = 0; i<gi_Nombre; i++)
 				{
-					ld_Angle = (double) (deuxPI * ((double) i)) / ((double) gi_Nombre);
+					ld_Angle = deuxPI * i / gi_Nombre;
 					lx1 = (int) (GraphNb.CentreX + li_Diametre * System.Math.Sin(ld_Angle));
 					ly1 = (int) (GraphNb.CentreY - li_Diametre * System.Math.Cos(ld_Angle));
-					li_Reste = Nb.GetTotalPeriode(gi_Nombre, i);
-					if (li_Reste == 0)
+					li_TotLngPer = Nb.GetTotalPeriode(gi_Nombre, i);
+					if (li_TotLngPer == 0)
 					{
 						bmpGraphe.SetPixel(lx1, ly1, GraphNb.Couleur[1]);
 					}
 					else
 					{
-						double ltemp2 = (double) li_Reste / (double) (gi_Nombre - 1);
+						double ld_Ratio = (double) li_TotLngPer / (gi_Nombre - 1);
 						MoveTo(lx1, ly1);
-						PartLineTo(lx2, ly2, ltemp2);
+						PartLineTo(lx2, ly2, ld_Ratio);
 					}
 					PBRefresh();
 				}
@@ -220,7 +217,7 @@ namespace Minum
 			int lDiam2 = GraphNb.Diametre + 1;
 			double ld_Angle;
 			System.Drawing.Pen lr_CurPen = new System.Drawing.Pen(pc_Color);
-			ld_Angle = (double) (deuxPI * ((double) gi_Base)) / ((double) gi_Nombre);
+			ld_Angle = deuxPI * gi_Base / gi_Nombre;
 			lx1 = (int) (GraphNb.CentreX + lDiam1 * System.Math.Sin(ld_Angle));
 			ly1 = (int) (GraphNb.CentreY - lDiam1 * System.Math.Cos(ld_Angle));
 			lx2 = (int) (GraphNb.CentreX + lDiam2 * System.Math.Sin(ld_Angle));
@@ -228,7 +225,6 @@ namespace Minum
 			DC_Graphe.DrawLine(lr_CurPen, lx1, ly1, lx2, ly2);
 			lr_CurPen.Dispose();
 			gi_AncBase = gi_Base;
-			return;
 		}
 
 		public void DeplaceCursorBase(int pi_Inc)
