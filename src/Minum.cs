@@ -57,7 +57,7 @@ namespace Minum
         /// is the number of used entries and is reset to zero before each full graph, each file
         /// load and each overlay drawn once the graph is finished.
         /// </summary>
-        private int[] DejaVu = new int[10000];
+        private int[] DejaVu = new int[MAX_NB];
         /// <summary>
         /// Width kept free outside the circle for dial ticks and labels. The radius is reduced by
         /// this amount whenever a dial is shown.
@@ -197,7 +197,7 @@ namespace Minum
         /// </summary>
         public void GrapheEucl(int pi_Nombre, int pi_Base, int pi_Diam)
         {
-            int li_i = 1, li_j = 0, li_ColPer = -1, li_Mod = 0, equ = 2;
+            int li_i = 1, li_j = 0, li_ColPer = -1, li_TotLngPer = 0, equ = 2;
             Point pt_Point = new Point();
             TimeSpan ts_Duree;
             int li_Div, li_ModPB = 0;
@@ -286,7 +286,7 @@ namespace Minum
                 // period 1. From index 2 up, LngPer holds each distinct longer period and ComptPer
                 // its count. equ is the next free slot and starts at 2.
                 li_ColPer = -1;
-                li_Mod = 0;
+                li_TotLngPer = 0;
                 for (li_j = 0; li_j < 15; li_j++)
                 {
                     Nb.ComptPer[li_j] = 0;
@@ -333,10 +333,10 @@ namespace Minum
                             }
                         }
                         // Running total of the period lengths of new cycles, shown as progress.
-                        li_Mod += pt_Point.X;
+                        li_TotLngPer += pt_Point.X;
 
                         AffG(NbLignesTXT - 10,
-                   "Fait " + li_Mod.ToString(), CouleurTxt[2]);
+                   "Fait " + li_TotLngPer.ToString(), CouleurTxt[2]);
 
                         PBRefresh();
 
@@ -424,7 +424,7 @@ namespace Minum
             int li_pos = 0;
             double lf_angl;
             double lf_Nb = pi_Nombre;
-            int li_x1, li_y1, li_tempo, li_x2, li_y2;
+            int li_x1, li_y1, li_x2, li_y2;
             Pen pe_Crayon = new Pen(pc_Coul);
             int li_DiamGraphe;
             // The radius must use the same dial test as GrapheEucl, or the chords would miss the
@@ -449,8 +449,6 @@ namespace Minum
 
             if (li_pos == 1)
             {
-                // This angle is not used afterwards. SetBigPoint computes its own position.
-                lf_angl = deuxPI * Nb.Chiffre[1] / lf_Nb;
                 SetBigPoint(Nb.Chiffre[1], Couleur[2]);
             }
 
@@ -485,7 +483,6 @@ namespace Minum
             double lf_Nb = Nb.Nombre;
             int li_x1, li_y1, li_DiamGraphe;
             Pen pe_Crayon = new Pen(pc_Coul);
-            Pen pe_Crayon1 = new Pen(Color.Red);
             if (Nb.Nombre < LIM_CADRAN || Nb.Base < LIM_CADRAN)
                 li_DiamGraphe = DiamGraphe - gi_LargCadran;
             else
@@ -584,7 +581,7 @@ namespace Minum
                     }
                     // Key = smaller << 15 plus larger. For 3 and 7 this gives 3·32768 + 7 = 98311.
                     // It is unique only while remainders stay below 32768.
-                    li_ValTest = (int)((li_val2 << 15)) + li_val1;
+                    li_ValTest = (li_val2 << 15) + li_val1;
                     lb_Trouve = false;
                     for (li_DejaVu = 0; li_DejaVu < CptDejaVu; li_DejaVu++)
                     {
@@ -921,9 +918,8 @@ namespace Minum
                     gi_Nombre = Nb.GetPremProche(gi_Nombre + 1, 1);
                     GrapheEucl(gi_Nombre, gi_Base, DiamGraphe);
                     break;
-                // This case fires for the key combination Back | Alt | Space and steps to the
-                // previous prime number.
-                case Keys.Back | Keys.Alt | Keys.Space:
+                // Alt+Down steps to the previous prime number.
+                case Keys.Alt | Keys.Down:
                     gi_Nombre = Nb.GetPremProche(gi_Nombre - 1, -1);
                     GrapheEucl(gi_Nombre, gi_Base, DiamGraphe);
                     break;
@@ -1069,7 +1065,7 @@ namespace Minum
         {
             int li_Dividende;
             string ls_Retour;
-            int li_pi_Number;
+            int li_DividendeSaisi;
 
             switch (ps_Number)
             {
@@ -1131,16 +1127,16 @@ namespace Minum
                         PBImage(bmpGraphe);
                         DC_Graphe = Graphics.FromImage(bmpGraphe);
                         PBRefresh();
-                        li_pi_Number = Convert.ToInt32(ls_Retour);
+                        li_DividendeSaisi = Convert.ToInt32(ls_Retour);
                         // The dividend is reduced modulo n before drawing, while the detail window
                         // gets the value as typed.
-                        li_Dividende = li_pi_Number % gi_Nombre;
+                        li_Dividende = li_DividendeSaisi % gi_Nombre;
                         if (gb_EffBres)
                             GrapheDividendeInfini(gi_Nombre, gi_Base, li_Dividende);
                         else
                             GrapheDividende(gi_Nombre, gi_Base, li_Dividende, Couleur[2]);
                         if (Fenetre_Detail_Calcul != null) Fenetre_Detail_Calcul.Close();
-                        Fenetre_Detail_Calcul = new DivTxt(gi_Nombre, gi_Base, li_pi_Number);
+                        Fenetre_Detail_Calcul = new DivTxt(gi_Nombre, gi_Base, li_DividendeSaisi);
                         Fenetre_Detail_Calcul.Show();
                         Fenetre_Detail_Calcul.Top = 0;
                         Fenetre_Detail_Calcul.Left = 0;
@@ -1176,12 +1172,12 @@ namespace Minum
                 Fenetre_SérieDeFibonacci.Close();
 
             Fenetre_SérieDeFibonacci = new Fibonacci();
-            DialogResult foo = Fenetre_SérieDeFibonacci.ShowDialog(this);
+            DialogResult lr_Retour = Fenetre_SérieDeFibonacci.ShowDialog(this);
 
             Fenetre_SérieDeFibonacci.BringToFront();
             // The dialog result is read before Dispose, and RetNb/RetBase are copied out only on
             // Yes or OK.
-            if (foo == DialogResult.Yes || foo == DialogResult.OK)
+            if (lr_Retour == DialogResult.Yes || lr_Retour == DialogResult.OK)
             {
                 lb_ret = true;
                 gi_Nombre = Fenetre_SérieDeFibonacci.RetNb;
@@ -1296,7 +1292,7 @@ namespace Minum
             string ls_Ligne;
             string ls_Nb;
             string ls_Base;
-            string ls_DejaVu;
+            string ls_Per;
             int li_PB;
             DateTime TpDeb;
             TimeSpan TpFin;
@@ -1351,10 +1347,10 @@ namespace Minum
                             li_Dividende = int.Parse(ls_Nb);
                             li_i = ls_Base.Length;
                             li_Ligne = ls_Base.IndexOf(";");
-                            ls_DejaVu = ls_Base.Substring(0, li_Ligne);
+                            ls_Per = ls_Base.Substring(0, li_Ligne);
                             ls_Base = ls_Base.Substring(li_Ligne + 1, li_i - li_Ligne - 1);
 
-                            li_Per = int.Parse(ls_DejaVu);
+                            li_Per = int.Parse(ls_Per);
                             li_PB = int.Parse(ls_Base);
                             if (li_Dividende != 0 && li_Per != 0)
                             {
