@@ -175,7 +175,6 @@ namespace Minum
 			int j,k,l,m;
 			string[] toks;
 			bool lb_ret=true;
-			int bytes=0;
 			try
 			{
 				GetPrivateProfileString("Nombres","FormuleBase","" ,lsb_ret,255,IniFile);
@@ -224,7 +223,7 @@ namespace Minum
 				{
 					ls_Key = "Color"+i.ToString();
 					lsb_ret.Clear();
-					bytes = GetPrivateProfileString("Colors", ls_Key, "", lsb_ret, 255, IniFile);
+					GetPrivateProfileString("Colors", ls_Key, "", lsb_ret, 255, IniFile);
 					if(lsb_ret.ToString() == "")
 					{
 						WritePrivateProfileString("Colors", ls_Key, ls_CoulPremLanc[i], IniFile);
@@ -250,7 +249,7 @@ namespace Minum
 				{
 					ls_Key = "ColorTxt"+i.ToString();
 					lsb_ret.Clear();
-					bytes = GetPrivateProfileString("Colors", ls_Key, "", lsb_ret, 255, IniFile);
+					GetPrivateProfileString("Colors", ls_Key, "", lsb_ret, 255, IniFile);
 					if(lsb_ret.ToString() == "")
 					{
 						WritePrivateProfileString("Colors", ls_Key, ls_CoulTxtPremLanc[i], IniFile);
@@ -385,7 +384,7 @@ namespace Minum
 			int n,x;
 			int lngper1;
 			int pgcd,PGrnd,m,l,k;
-			int diviseur;
+			int BInv;
 			int COLPremp1=Largeur*2/3;
 			double Coef;
 			Color lc_Coul;
@@ -419,34 +418,34 @@ namespace Minum
 
 			//  *-*-*-*-*-*     Base Inverse calcul et affichage       *-*-*-*-*-*
 
-			diviseur = Nb.GetInverse(pi_Nombre, pi_Base);
-			if(diviseur != 0)
+			BInv = Nb.GetInverse(pi_Nombre, pi_Base);
+			if(BInv != 0)
 			{
-				if( x < diviseur)	lc_Coul = CouleurTxt[3];
-				else if( x== diviseur)	lc_Coul = CouleurTxt[7];
+				if( x < BInv)	lc_Coul = CouleurTxt[3];
+				else if( x== BInv)	lc_Coul = CouleurTxt[7];
 				else		lc_Coul = CouleurTxt[3];
-				k=(pi_Base*diviseur-1)/pi_Nombre;
+				k=(pi_Base*BInv-1)/pi_Nombre;
 
-				Txt = diviseur +"x"+pi_Base+"="+ k +"x"+ pi_Nombre+"+1";
+				Txt = BInv +"x"+pi_Base+"="+ k +"x"+ pi_Nombre+"+1";
 				AffG(5,Txt,lc_Coul);
-				Txt = "BInv="+diviseur+"+"+pi_Nombre+"n";
+				Txt = "BInv="+BInv+"+"+pi_Nombre+"n";
 				AffG( 6,Txt,lc_Coul);
 				Txt = "";
-				if(Nb.GetPremDiv(diviseur) == diviseur)
+				if(Nb.GetPremDiv(BInv) == BInv)
 				{
-					Txt += "BInv="+diviseur;
-					if(diviseur != 1)Txt += " premier";
+					Txt += "BInv="+BInv;
+					if(BInv != 1)Txt += " premier";
 					AffG( 7,Txt,lc_Coul);
 				}
-				if(diviseur == pi_Base)
+				if(BInv == pi_Base)
 				{	
 					Txt = "Carré ";
-					Txt = Txt +diviseur +"^2 = "+ k +"x"+ pi_Nombre+"+1";
+					Txt = Txt +BInv +"^2 = "+ k +"x"+ pi_Nombre+"+1";
 					AffG( 8,Txt,lc_Coul);
 				}
 				else 
 				{
-					AffG( 7,"BInv="+diviseur+"="+Nb.GetDiv(diviseur),lc_Coul);
+					AffG( 7,"BInv="+BInv+"="+Nb.GetDiv(BInv),lc_Coul);
 				}
 			}                       //fin BInv
 
@@ -499,9 +498,9 @@ namespace Minum
 					}
 					AffG(NbLignesTXT-2,Txt,lc_Coul);
 
-					PGrnd= Nb.GetPuissance(pi_Nombre,k,diviseur);
+					PGrnd= Nb.GetPuissance(pi_Nombre,k,BInv);
 					pgcd = Nb.GetPGCD(pi_Nombre-1,PGrnd);
-					Txt=diviseur+"=("+k+"^"+PGrnd+")"+pi_Nombre;
+					Txt=BInv+"=("+k+"^"+PGrnd+")"+pi_Nombre;
 					lc_Coul = CouleurTxt[2];
 					if(lngper1 == pi_Nombre-1)
 					{
@@ -515,7 +514,7 @@ namespace Minum
 					AffG(NbLignesTXT-1,Txt,lc_Coul);
 
 					//*******  Co premier
-					m=pi_Base;l=diviseur;
+					m=pi_Base;l=BInv;
 					if(l<m){k=m;m=l;l=k;}
 					pgcd = (pi_Nombre-1)/m;
 					if(pgcd * m == pi_Nombre-1)
