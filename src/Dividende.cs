@@ -135,22 +135,21 @@ namespace Minum
       public void DGV_DivExtendPopulate ()
       {
          int index;
+         int longueur;
          int reste;
-         int diviseur;
          Point periode = new Point();
          int I_Div = -1;
 
          DGV_Div.Rows.Clear();      
-         // X of the returned point is compared with fi_Nombre-1 below; X and Y are both passed on
-         // to the period test.
+         // X of the returned point is the period's length, Y the smallest remainder of its cycle.
          periode       = Nb.GetPeriodeReste(fi_Nombre, fi_Base, fi_Dividende);
-         reste         = periode.X;
-         diviseur      = periode.Y;
+         longueur      = periode.X;
+         reste         = periode.Y;
          // Dividends run from 1 to fi_Nombre-1; zero and the number itself are never listed.
          for (index=1;index<fi_Nombre;index++)
          {
             if (Nb.IsResteInPeriode(fi_Nombre, fi_Base, index,
-               reste, diviseur))
+               longueur, reste))
             {
                   try
                   {
@@ -166,8 +165,8 @@ namespace Minum
                   }
             }
          }
-         // A remainder of fi_Nombre-1 means one period holds every dividend, so no count is shown.
-         if (reste==fi_Nombre-1)
+         // A period of fi_Nombre-1 holds every dividend, so no count is shown.
+         if (longueur==fi_Nombre-1)
             lbl_titre.Text = "Période unique";
          else
          {
