@@ -29,12 +29,12 @@ namespace Minum
       }
 
       /// <summary>
-      /// div counts written lines and sizes the text box, so each appended line must increment it.
+      /// lignes sizes the text box, so each appended line must increment it.
       /// </summary>
       private void Explication_Load(object sender, EventArgs e)
       {
          int reste=0;
-         int div=0;
+         int lignes=0;
          string Enonce="";
          int test=0;
          int quotient;
@@ -55,7 +55,7 @@ namespace Minum
             Enonce = "Nombre = " + fi_Nombre.ToString()
                  + " = " + Nb.GetDiv(fi_Nombre).ToString()
                  + Environment.NewLine;
-         div++;
+         lignes++;
          if (Nb.GetPremDiv(fi_Base)==fi_Base)
             Enonce = Enonce + "Base = "
                      + fi_Base.ToString() + " (première)."
@@ -65,7 +65,7 @@ namespace Minum
                      + fi_Base.ToString()
                      + " = " + Nb.GetDiv(fi_Base).ToString()
                      + Environment.NewLine;
-         div++;
+         lignes++;
          // Example: base 10 and number 7 give remainder 3 and n=1.
          reste = fi_Base%fi_Nombre;
          // The equality only holds when the base is smaller than the number, so this line is
@@ -78,7 +78,7 @@ namespace Minum
             +"n";
             s = s + " (n=" + quotient.ToString() + ")";
             Enonce = Enonce + s + Environment.NewLine;
-            div++;
+            lignes++;
          }
          quotient = (reste==0) ? 0 : fi_Nombre/reste;
          if (quotient*reste==fi_Nombre)
@@ -88,7 +88,7 @@ namespace Minum
             +"*" + quotient.ToString();
             s = s + "=" + fi_Nombre.ToString();
             Enonce = Enonce + s + Environment.NewLine;
-            div++;
+            lignes++;
          }
          diviseur = fi_Nombre;
          // The number is divided by its common factors with the remainder until they are coprime.
@@ -101,7 +101,7 @@ namespace Minum
                s = "Base=" +reste.ToString() + " et " + diviseur.ToString();
                s = s + " premiers entre eux => " + diviseur.ToString();
                Enonce = Enonce + s + Environment.NewLine;
-               div++;
+               lignes++;
             }
             else
             {
@@ -112,24 +112,24 @@ namespace Minum
                diviseur = diviseur/test;
                s = s + diviseur.ToString();
                Enonce = Enonce + s + Environment.NewLine;
-               div++;
+               lignes++;
             }
          }
          Enonce = Enonce + "====================="
             + Environment.NewLine;
-         div++;
+         lignes++;
          s = "Total théorique des longueurs de toutes les périodes ="
              + Environment.NewLine;
-         div++;
+         lignes++;
          s = s + diviseur.ToString() + " - 1 = ";
          // The theoretical total is the reduced divisor minus one; for 7 in base 10 that is 6.
          diviseur--;
          s = s + diviseur.ToString();
          Enonce = Enonce + s + Environment.NewLine;
-         div++;
+         lignes++;
          Enonce = Enonce + "====================="
             + Environment.NewLine;
-         div++;
+         lignes++;
          // InvisibleAnalyse fills Nb.ComptPer and Nb.LngPer and returns how many entries are
          // valid.
          test = Nb.InvisibleAnalyse(fi_Nombre, fi_Base);
@@ -159,24 +159,24 @@ namespace Minum
                   longsum += longueur;
                }
                Enonce = Enonce + s + Environment.NewLine;
-               div++;
+               lignes++;
             }
          }
          Enonce = Enonce + "Somme des longueurs = " + longsum
             +  Environment.NewLine;
-         div++;
+         lignes++;
          if (longsum==0)
          {
             Enonce = Enonce + "Toujours juste" + Environment.NewLine;
-            div++;
+            lignes++;
          }
          Enonce += Environment.NewLine;
-         div++;
+         lignes++;
          Enonce = Enonce + "Leonhard Euler" + Environment.NewLine;
-         div++;
+         lignes++;
          txtb_Euler.Text = Enonce;
          // One line of Font.Height+2 pixels per counted line, plus one spare line.
-         txtb_Euler.Height = (txtb_Euler.Font.Height+2)*(div+1);
+         txtb_Euler.Height = (txtb_Euler.Font.Height+2)*(lignes+1);
          this.Height= txtb_Euler.Height+SystemInformation.CaptionHeight;
          // The caret is moved to the end and nothing is left selected when the form opens.
          txtb_Euler.SelectionStart = txtb_Euler.Text.Length;
