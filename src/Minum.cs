@@ -1391,34 +1391,26 @@ namespace Minum
 
         public string SaveImg()
         {
-            string ls_FileName = Directory.GetCurrentDirectory();
+            SaveFileDialog sfd = new SaveFileDialog();
 
-            SaveFileDialog Jpg = new SaveFileDialog();
-
-            Jpg.Filter = "Png Image|*.png";
-            Jpg.Filter += "|JPeg Image|*.jpg";
-            Jpg.Filter += "|Bitmap Image|*.bmp";
-            Jpg.Filter += "|Compuserve Gif Image|*.gif";
-            Jpg.Filter += "|Taged Image File|*.tif";
-            Jpg.Filter += "|Windows Meta File|*.wmf";
-            Jpg.Title = "Sauvegarder";
+            sfd.Filter = "Png Image|*.png";
+            sfd.Filter += "|JPeg Image|*.jpg";
+            sfd.Filter += "|Bitmap Image|*.bmp";
+            sfd.Filter += "|Compuserve Gif Image|*.gif";
+            sfd.Filter += "|Taged Image File|*.tif";
+            sfd.Filter += "|Windows Meta File|*.wmf";
+            sfd.Title = "Sauvegarder";
 
             // The default file name is number_base, for example "97_10".
-            Jpg.FileName = this.gi_Nombre.ToString() + "_" + this.gi_Base.ToString(); 
+            sfd.FileName = this.gi_Nombre.ToString() + "_" + this.gi_Base.ToString(); 
 
-            int li_x = Minum.CentreX - Minum.Diametre - 10;
-            int li_y = Minum.CentreY - Minum.Diametre;
-            int li_width = 2 * (Minum.Diametre + 10);
-            int li_height = 2 * (Minum.Diametre + 20);
-            Rectangle destRect = new Rectangle(li_x, li_y, li_width, li_height);
-
-            DialogResult lr_Retour = Jpg.ShowDialog();
-            if (lr_Retour == DialogResult.OK && Jpg.FileName != "")
+            DialogResult lr_Retour = sfd.ShowDialog();
+            if (lr_Retour == DialogResult.OK && sfd.FileName != "")
             {
-                FileStream fs = (FileStream)Jpg.OpenFile();
+                FileStream fs = (FileStream)sfd.OpenFile();
                 // FilterIndex is 1-based and follows the order in which the filters were appended
                 // above. The whole bitmap is saved.
-                switch (Jpg.FilterIndex)
+                switch (sfd.FilterIndex)
                 {
                     case 1:
                         bmpGraphe.Save(fs, ImageFormat.Png);
@@ -1447,7 +1439,7 @@ namespace Minum
                 }
                 fs.Close();
             }
-            return Jpg.FileName;
+            return sfd.FileName;
         }
 
         private void MenuBresenahm_Click(object sender, EventArgs e)
