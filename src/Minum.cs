@@ -1294,8 +1294,6 @@ namespace Minum
             string ls_Base;
             string ls_Per;
             int li_PB;
-            DateTime TpDeb;
-            TimeSpan TpFin;
 
             OpenFileDialog fd = new OpenFileDialog();
 
@@ -1304,8 +1302,6 @@ namespace Minum
             fd.ShowDialog();
 
             MenuVisible(false);
-
-            TpDeb = DateTime.Now;
 
             if (fd.FileName != "")
             {
@@ -1375,8 +1371,6 @@ namespace Minum
                     AffG(3, li_Ligne.ToString(), CouleurTxt[7]);
                     GrapheDividendeInfini(gi_Nombre, gi_Base, li_Ligne);
                 }
-
-                TpFin = DateTime.Now - TpDeb;
 
                 // The loaded drawing becomes the base that overlays are restored from.
                 bmpGrapheSave = bmpGraphe.Clone() as Bitmap;
