@@ -379,10 +379,10 @@ namespace Minum
                         if (Nb.LngPer[li_i] != 0)
                         {
                             string ls_ComptPer = Nb.ComptPer[li_i].ToString();
-                            int li_ltemp = Nb.LngPer[li_i];
-                            ls_ComptPer += "X" + li_ltemp.ToString();
-                            if (Nb.GetPremDiv(li_ltemp) != li_ltemp)
-                                ls_ComptPer += " (" + Nb.GetDiv(li_ltemp) + ")";
+                            int li_LngPer = Nb.LngPer[li_i];
+                            ls_ComptPer += "X" + li_LngPer.ToString();
+                            if (Nb.GetPremDiv(li_LngPer) != li_LngPer)
+                                ls_ComptPer += " (" + Nb.GetDiv(li_LngPer) + ")";
                             AffG(8 + li_i, ls_ComptPer, CouleurTxt[2]);
                         }
                     }
