@@ -1154,10 +1154,6 @@ namespace Minum
                 }
                 pi_Number = Convert.ToInt32(ls_Retour);
             }
-            else
-            {
-                ls_Retour = Fenetre_DialogNb.MTB_NombreEntré.Text;
-            }
             Fenetre_DialogNb.Close();
             this.BringToFront();
             return pi_Number;
